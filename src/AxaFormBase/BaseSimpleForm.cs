@@ -49,6 +49,29 @@ namespace AxaFormBase
         private int onResizeCount;
         protected static BaseSimpleForm theInstance = null;
 
+        unsafe
+        public BaseSimpleForm(Ixnezo.AppInterface* _app, String title)
+        {
+            app = _app;
+            theInstance = this;
+            initialSize = new Size(800, 600);
+            InitializeComponent();
+            borderlessBorderStyle = this.FormBorderStyle;
+            this.Text = title;
+            this.Resize += new EventHandler(this.OnResizeWrapper);
+            this.ResizeBegin += new EventHandler(this.OnResizeBegin);
+            this.ResizeEnd += new EventHandler(this.OnResizeEnd);
+            this.FormClosing += new FormClosingEventHandler(this.OnFormClosing);
+            this.Activated += new EventHandler(this.OnActivated);
+            this.Deactivate += new EventHandler(this.OnDeactivate);
+            this.Move += new EventHandler(this.OnMove);
+            this.MouseEnter += new EventHandler(this.OnMouseEnter);
+            this.MouseLeave += new EventHandler(this.OnMouseLeave);
+            this.MouseDown += new MouseEventHandler(this.OnMouseDown);
+            this.MouseUp += new MouseEventHandler(this.OnMouseUp);
+            this.timer1.Tick += new EventHandler(this.timer1_Tick);
+        }
+
         /// <summary>
         ///	使用中のリソースをすべてクリーンアップします。
         /// </summary>
@@ -182,6 +205,31 @@ namespace AxaFormBase
 
         private void OnResizeBegin(System.Object sender, EventArgs e)
         {
+        }
+
+        /// <summary>
+        /// Minimizing pauses audio, restoring resumes it; a running clip follows the new client
+        /// area.
+        /// </summary>
+        unsafe
+        private void OnResize(System.Object sender, EventArgs e)
+        {
+            if (ignoreOnResize)
+            {
+                return;
+            }
+            if (this.WindowState == FormWindowState.Minimized)
+            {
+                suspend();
+            }
+            else if (suspendFlg)
+            {
+                resume();
+            }
+            if (isClip)
+            {
+                clipCursor(true);
+            }
         }
 
         private void OnResizeWrapper(System.Object sender, EventArgs e)

@@ -113,6 +113,21 @@ namespace KH1Form
 			}
 		}
 
+		/// <summary>
+		/// Restores the resource-load mode saved in Setting.txt; with no file nothing is checked.
+		/// </summary>
+		public unsafe KH1Form(Ixnezo.AppInterface* _app)
+		{
+			app = _app;
+			InitializeComponent();
+			switch (read_setting_file("C:\\hd28\\\\Setting.txt"))
+			{
+				case "#0": local_to_server_Click(null, null); break;
+				case "#1": only_local_Click(null, null); break;
+				case "#3": image_mode_Click(null, null); break;
+			}
+		}
+
 		private void InitializeComponent()
 		{
 			this.imgView22 = new ImgView.ImgView2();
@@ -514,6 +529,20 @@ namespace KH1Form
 			sw.Close();
 		}
 		/// <summary>
+		/// Exchanges the drive of path ("C:\\...") for the root of the folder the program runs from.
+		/// </summary>
+		private string exchange_draive(string path)
+		{
+			return Path.GetPathRoot(Application.StartupPath) + path.Substring(3);
+		}
+		/// <summary>
+		/// Writes the language code beside Setting.txt, for the engine to read at start.
+		/// </summary>
+		private void OutputLanguageType(int type)
+		{
+			write_setting_file("C:\\hd28\\\\Language.txt", type.ToString());
+		}
+		/// <summary>
 		/// The three resource-load items act as a radio group: each handler checks itself and
 		/// clears the other two.
 		/// </summary>
@@ -720,6 +749,57 @@ namespace KH1Form
 		{
             Module1.CashSave();
 			MessageBox.Show("キャッシュセーブしました。","ﾒｯｾｰｼﾞ");
+		}
+
+		/// <summary>
+		/// Takes the save data from the development server and writes it to the hd28 folder.
+		/// </summary>
+		private void SaveDataToolStripMenuItem_Click(object sender, System.EventArgs e)
+		{
+			byte[] data = FileServer.Get("savedata.bin");
+			int result = 0;
+			if (data != null)
+			{
+				using (UnicodeToAnsi path = new UnicodeToAnsi(exchange_draive("C:\\hd28\\\\savedata.bin")))
+				{
+					fixed (byte* buff = data)
+					{
+						result = indexFileWrite(path.op_Implicit(), buff, data.Length);
+					}
+				}
+			}
+			if (result == 1)
+			{
+				MessageBox.Show("セーブデータをダウンロードしました。","ﾒｯｾｰｼﾞ");
+			}
+			else
+			{
+				MessageBox.Show("セーブデータをダウンロードできませんでした。","ﾒｯｾｰｼﾞ");
+			}
+		}
+
+		private void sound_load_off_ToolStripMenuItem_Click(object sender, System.EventArgs e)
+		{
+			this.sound_load_off_ToolStripMenuItem.Checked = !this.sound_load_off_ToolStripMenuItem.Checked;
+			Module1.SoundLoadOff(this.sound_load_off_ToolStripMenuItem.Checked);
+		}
+
+		private void EventResourceToolStripMenuItem_Click(object sender, System.EventArgs e)
+		{
+			Module1.EventResourceExport();
+			MessageBox.Show("イベントデータをエクスポートしました。","ﾒｯｾｰｼﾞ");
+		}
+
+		private void soundDataToolStripMenuItem_Click(object sender, System.EventArgs e)
+		{
+			Module1.SoundDataIntegrate();
+			MessageBox.Show("サウンドファイルを統合化しました。","ﾒｯｾｰｼﾞ");
+		}
+
+		private void folder_verify_ToolStripMenuItem_Click(object sender, System.EventArgs e)
+		{
+			Module1.FolderVerify();
+			MessageBox.Show("BINファイルを比較しました。","ﾒｯｾｰｼﾞ");
 		}
 	}
 }

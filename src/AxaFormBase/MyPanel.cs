@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace AxaFormBase
+{
+    public class MyPanel : Panel
+    {
+    }
+}
