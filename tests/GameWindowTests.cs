@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -113,7 +112,8 @@ public unsafe class GameWindowTests : IDisposable
     [Fact]
     public void ResizeEndResizesTheRendererAndMinimizePausesAudio()
     {
-        IntPtr handle = form.Handle;
+        // Not shown: Mono reads the state of a shown window back from the window manager.
+        _ = form.Handle;
         form.ClientSize = new Size(640, 480);
         Ui.Raise(form, "ResizeEnd");
         Assert.Equal(640, KH1View.windowWidth);
@@ -137,7 +137,7 @@ public unsafe class GameWindowTests : IDisposable
     [Fact]
     public void MaximizedGameAreaIsBorderlessUntilTheMouseIsOverTheRedPanel()
     {
-        IntPtr handle = form.Handle;
+        _ = form.Handle;
         Ui.Raise(Panel(Color.Blue), "MouseEnter");
         Assert.Equal(FormBorderStyle.Sizable, form.FormBorderStyle);
 
