@@ -26,6 +26,7 @@ public class UnicodeToAnsi : IDisposable
         if (disposing)
         {
             Marshal.FreeHGlobal(ptr);
+            ptr = IntPtr.Zero;
         }
         else
         {

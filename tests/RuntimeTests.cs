@@ -10,6 +10,7 @@ public unsafe class RuntimeTests
         using (UnicodeToAnsi ansi = new UnicodeToAnsi("/hd28/savedata.bin"))
         {
             Assert.Equal("/hd28/savedata.bin", new string(ansi.op_Implicit()));
+            ansi.Dispose();
         }
     }
 
