@@ -84,9 +84,8 @@ namespace KH1Form
 
 		private void DisposeComponents()
 		{
-			System.ComponentModel.Container container = components;
-			if (container != ((System.ComponentModel.Container )null))
-				((IDisposable) container).Dispose();
+			if (components != null)
+				components.Dispose();
 			
 		}
 
@@ -176,12 +175,12 @@ namespace KH1Form
 			base.dockPanelEx1.FormList.Add(this.frameForm3);
 			base.dockPanelEx1.FormList.Add(this.frameForm1);
 			//dockPanelEx1
-			((System.Windows.Forms.Control)dockPanelEx1).Location = new System.Drawing.Point(0, 52);
-			((System.Windows.Forms.Control)dockPanelEx1).Size = new System.Drawing.Size(571, 372);
+			dockPanelEx1.Location = new System.Drawing.Point(0, 52);
+			dockPanelEx1.Size = new System.Drawing.Size(571, 372);
 			//imgView
 			this.imgView22.Name = "ImgView2";
 			//frame1
-			((System.Windows.Forms.Form)this.frameForm1).ClientSize = new System.Drawing.Size(292, 271);
+			this.frameForm1.ClientSize = new System.Drawing.Size(292, 271);
 			this.frameForm1.ContentPanel = this.imgView22;
 			this.frameForm1.DockAreas = ((WeifenLuo.WinFormsUI.Docking.DockAreas)(((WeifenLuo.WinFormsUI.Docking.DockAreas.Float | WeifenLuo.WinFormsUI.Docking.DockAreas.DockLeft) 
             | WeifenLuo.WinFormsUI.Docking.DockAreas.DockRight)
@@ -193,14 +192,14 @@ namespace KH1Form
 			this.frameForm1.HideOnClose = true;
 			this.frameForm1.IsFloat = false;
 			this.frameForm1.IsHidden = true;
-			((System.Windows.Forms.Form)this.frameForm1).Location = new System.Drawing.Point(150, 150);
-			((System.Windows.Forms.Control)this.frameForm1).Name = "FrameForm";
+			this.frameForm1.Location = new System.Drawing.Point(150, 150);
+			this.frameForm1.Name = "FrameForm";
 			this.frameForm1.OriginalSize = new System.Drawing.Size(0, 0);
 			this.frameForm1.Pane = null;
 			this.frameForm1.PanelPane = null;
 			this.frameForm1.ShowHint = WeifenLuo.WinFormsUI.Docking.DockState.DockRight;
 			this.frameForm1.TabText = "テクスチャ";
-			((System.Windows.Forms.Control)this.frameForm1).Visible = false;
+			this.frameForm1.Visible = false;
 			this.frameForm1.VisibleState = WeifenLuo.WinFormsUI.Docking.DockState.Unknown;
 			//menu2
 			this.menuStrip2.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -324,7 +323,7 @@ namespace KH1Form
 			this.spanish_la_ToolStripMenuItem.Text = "Spanish[la]";
 			this.spanish_la_ToolStripMenuItem.Click += new System.EventHandler(this.spanish_la_ToolStripMenuItem_Click);
 			//frame3
-			((System.Windows.Forms.Form)this.frameForm3).ClientSize = new System.Drawing.Size(292, 271);
+			this.frameForm3.ClientSize = new System.Drawing.Size(292, 271);
 			this.frameForm3.ContentPanel = this.KH1ViewControl1;
 			this.frameForm3.DockPanel = null;
 			this.frameForm3.DockState = WeifenLuo.WinFormsUI.Docking.DockState.Unknown;
@@ -333,17 +332,17 @@ namespace KH1Form
 			this.frameForm3.HideOnClose = true;
 			this.frameForm3.IsFloat = false;
 			this.frameForm3.IsHidden = true;
-			((System.Windows.Forms.Form)this.frameForm3).Location = new System.Drawing.Point(25, 25);
-			((System.Windows.Forms.Control)this.frameForm3).Name = "FrameForm";
+			this.frameForm3.Location = new System.Drawing.Point(25, 25);
+			this.frameForm3.Name = "FrameForm";
 			this.frameForm3.OriginalSize = new System.Drawing.Size(0, 0);
 			this.frameForm3.Pane = null;
 			this.frameForm3.PanelPane = null;
 			this.frameForm3.ShowHint = WeifenLuo.WinFormsUI.Docking.DockState.DockRight;
 			this.frameForm3.TabText = "リソース";
-			((System.Windows.Forms.Control)this.frameForm3).Visible = false;
+			this.frameForm3.Visible = false;
 			this.frameForm3.VisibleState = WeifenLuo.WinFormsUI.Docking.DockState.Unknown;
 			//ResourceView
-			((System.Windows.Forms.Control)this.KH1ViewControl1).Name = "ResourceViewControl";
+			this.KH1ViewControl1.Name = "ResourceViewControl";
 			// 
 			// check_gtf_ToolStripMenuItem
 			// 
