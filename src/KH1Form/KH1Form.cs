@@ -60,9 +60,7 @@ namespace KH1Form
 		private DockPanelManager.FrameForm frameForm3;
 		private ResourceView.KH1ViewControl KH1ViewControl1;
 		private MenuStrip menuStrip2;
-		private ToolStripMenuItem toolStripMenuItem1;
 		private ToolStripMenuItem originalToolStripMenuItem;
-		private ToolStripMenuItem dToolStripMenuItem;
 		private ToolStripMenuItem SaveDataToolStripMenuItem;
 		private ToolStripMenuItem 設定ToolStripMenuItem;
 		private ToolStripMenuItem リソース読込み方法ToolStripMenuItem;
@@ -132,9 +130,9 @@ namespace KH1Form
 			this.imgView22 = new ImgView.ImgView2();
 			this.frameForm1 = new DockPanelManager.FrameForm();
 			this.menuStrip2 = new System.Windows.Forms.MenuStrip();
-			this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+			this.画面解像度ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.originalToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.dToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.デバッグToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			SaveDataToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.CashSaveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.sound_load_off_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -203,33 +201,33 @@ namespace KH1Form
 			this.frameForm1.VisibleState = WeifenLuo.WinFormsUI.Docking.DockState.Unknown;
 			//menu2
 			this.menuStrip2.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem1,
-            this.dToolStripMenuItem,
+            this.画面解像度ToolStripMenuItem,
+            this.デバッグToolStripMenuItem,
             this.設定ToolStripMenuItem});
 			this.menuStrip2.Location = new System.Drawing.Point(0, 26);
 			this.menuStrip2.Name = "menuStrip2";
 			this.menuStrip2.Size = new System.Drawing.Size(571, 26);
 			this.menuStrip2.TabIndex = 2;
 			this.menuStrip2.Text = "menuStrip2";
-			this.toolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.画面解像度ToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.originalToolStripMenuItem});
-			this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-			this.toolStripMenuItem1.Size = new System.Drawing.Size(80, 22);
-			this.toolStripMenuItem1.Text = "画面解像度";
+			this.画面解像度ToolStripMenuItem.Name = "画面解像度ToolStripMenuItem";
+			this.画面解像度ToolStripMenuItem.Size = new System.Drawing.Size(80, 22);
+			this.画面解像度ToolStripMenuItem.Text = "画面解像度";
 			this.originalToolStripMenuItem.Name = "originalToolStripMenuItem";
 			this.originalToolStripMenuItem.Size = new System.Drawing.Size(157, 22);
 			this.originalToolStripMenuItem.Text = "512x384(PS2)";
 			this.originalToolStripMenuItem.Click += new System.EventHandler(this.originalToolStripMenuItem_Click);
-			this.dToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.デバッグToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             SaveDataToolStripMenuItem,
             this.CashSaveToolStripMenuItem,
             this.sound_load_off_ToolStripMenuItem,
             this.EventResourceToolStripMenuItem,
             this.soundDataToolStripMenuItem,
 			this.folder_verify_ToolStripMenuItem});
-			this.dToolStripMenuItem.Name = "dToolStripMenuItem";
-			this.dToolStripMenuItem.Size = new System.Drawing.Size(68, 22);
-			this.dToolStripMenuItem.Text = "デバッグ";
+			this.デバッグToolStripMenuItem.Name = "デバッグToolStripMenuItem";
+			this.デバッグToolStripMenuItem.Size = new System.Drawing.Size(68, 22);
+			this.デバッグToolStripMenuItem.Text = "デバッグ";
 			SaveDataToolStripMenuItem.Name = "SaveDataToolStripMenuItem";
 			SaveDataToolStripMenuItem.Size = new System.Drawing.Size(244, 22);
 			SaveDataToolStripMenuItem.Text = "セーブデータダウンロード";
