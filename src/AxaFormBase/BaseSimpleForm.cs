@@ -2,7 +2,6 @@
 using System;
 using System.Threading;
 using System.Diagnostics;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Drawing;
 
@@ -398,16 +397,15 @@ namespace AxaFormBase
         /// With true, confines the cursor to the client area, or to the single centre pixel while
         /// the native message state check is true; false removes the clip.
         /// </summary>
-        private void clipCursor([MarshalAs(UnmanagedType.U1)] bool flg)
+        private void clipCursor(bool flg)
         {
             isClip = flg;
             if (flg)
             {
                 Rectangle r;
-                Point offsetnew = new Point(0, 0);
                 // PointToClient of screen origin gives the negated screen position of the client
                 // area, so subtracting it converts client coordinates to screen ones.
-                Point offset = this.PointToClient(offsetnew);
+                Point offset = this.PointToClient(new Point(0, 0));
                 Rectangle r2 = this.ClientRectangle;
                 Rectangle r1 = this.Bounds;
                 trace("----------------Clip Cursor" + r1.ToString() + r2.ToString()); 
@@ -423,9 +421,8 @@ namespace AxaFormBase
                 }
                 else
                 {
-                    Size actualSize = this.ClientSize;
                     Size actualClient = this.ClientSize;
-                    r = new Rectangle(-offset.X, -offset.Y, actualClient.Width, actualSize.Height);
+                    r = new Rectangle(-offset.X, -offset.Y, actualClient.Width, actualClient.Height);
                     Cursor.Clip = r;
                 }
             }
@@ -435,7 +432,7 @@ namespace AxaFormBase
                 Cursor.Clip = System.Drawing.Rectangle.Empty;
             }
         }
-        private void hideCursor([MarshalAs(UnmanagedType.U1)] bool flg)
+        private void hideCursor(bool flg)
         {
             KH1View.AXA_noMouseSetOverlayState(flg);
             // While the overlay is running the cursor is not hidden; any call that does not hide
