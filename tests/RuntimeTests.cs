@@ -24,8 +24,8 @@ public unsafe class RuntimeTests
     static void RegisterHandlers()
     {
         Log log = (Log)AppDomain.CurrentDomain.GetData("log");
-        b.ModuleUninitializer._ModuleUninitializer.AddHandler((s, e) => log.Add("first"));
-        b.ModuleUninitializer._ModuleUninitializer.AddHandler((s, e) => log.Add("second"));
+        CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler((s, e) => log.Add("first"));
+        CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler((s, e) => log.Add("second"));
     }
 
     [Fact]

@@ -6,7 +6,7 @@ using System.Threading;
 using System.Security;
 using System.Security.Permissions;
 
-namespace b
+namespace CrtImplementationDetails
 {
     /// <summary>
     /// Stack of handlers run when the app domain unloads or the process exits.
@@ -14,7 +14,7 @@ namespace b
     internal class ModuleUninitializer : Stack
     {
         static object _lock = new object();
-        internal static b.ModuleUninitializer _ModuleUninitializer;
+        internal static ModuleUninitializer _ModuleUninitializer;
 
         [SecuritySafeCritical]
         internal void AddHandler(EventHandler handler)
@@ -41,7 +41,7 @@ namespace b
         }
 
         [SecurityCritical]
-        static ModuleUninitializer() { _ModuleUninitializer = new b.ModuleUninitializer(); }
+        static ModuleUninitializer() { _ModuleUninitializer = new ModuleUninitializer(); }
 
         [SecuritySafeCritical]
         private ModuleUninitializer()
@@ -77,8 +77,7 @@ namespace b
                 }
                 finally
                 {
-                    IEnumerator enumerator2 = enumerator;
-                    IDisposable disposable = enumerator2 as IDisposable;
+                    IDisposable disposable = enumerator as IDisposable;
                     if (disposable != null)
                     {
                         disposable.Dispose();
